@@ -161,6 +161,7 @@ public class Manager : MonoBehaviour
         this.hasEmptyCocktailGlass = false;
         this.hasEmptyTallGlass = false;
         this.hasIce = false;
+        this.hasBill = false;
 
         // Clearing the drink makes the next serve count as a wrong drink until a new one is mixed.
         playerHasDrink = null;
@@ -177,6 +178,7 @@ public class Manager : MonoBehaviour
         this.hasEmptyCocktailGlass = false;
         this.hasEmptyTallGlass = false;
         this.hasIce = false;
+        this.hasBill = false;
 
         playerHasDrink = null;
     }
