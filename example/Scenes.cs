@@ -78,8 +78,7 @@ public static class Scenes
         spawn.serveButtons = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            GameObject serve = new GameObject("Serve" + (i + 1));
-            serve.transform.SetParent(inGame);
+            GameObject serve = Child(inGame, "Serve" + (i + 1));
             ServeButtons buttons = serve.AddComponent<ServeButtons>();
             buttons.gameM = gm;
             buttons.spawner = spawner;
@@ -130,25 +129,27 @@ public static class Scenes
 
     static GameObject Drawn(Transform parent, string name)
     {
-        GameObject drawn = new GameObject(name);
-        drawn.transform.SetParent(parent);
+        GameObject drawn = Child(parent, name);
         drawn.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
         return drawn;
     }
 
     static Text Label(Transform parent, string name, string text)
     {
-        GameObject label = new GameObject(name);
-        label.transform.SetParent(parent);
-        Text shown = label.AddComponent<Text>();
+        Text shown = Child(parent, name).AddComponent<Text>();
         shown.text = text;
         return shown;
     }
 
     static void Button(Transform parent, string name, UnityAction action)
     {
-        GameObject button = new GameObject(name);
-        button.transform.SetParent(parent);
-        button.AddComponent<Button>().onClick.AddListener(action);
+        Child(parent, name).AddComponent<Button>().onClick.AddListener(action);
+    }
+
+    static GameObject Child(Transform parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent);
+        return child;
     }
 }
