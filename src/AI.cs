@@ -95,9 +95,7 @@ public class AI : MonoBehaviour
         }
         else if (pissedTime <= 15 && pissedTime > 5)
         {
-            // Color takes 0 to 1 components, so values above 1 are clamped on use rather than read
-            // as 0 to 255.
-            patienceBar.GetComponent<SpriteRenderer>().color = new Color(255, 233, 0);
+            patienceBar.GetComponent<SpriteRenderer>().color = new Color(1f, 233f / 255f, 0f);
         }
         else if (pissedTime <= 5 && pissedTime > 0)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -147,12 +148,12 @@ public class Manager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Assumes the player holds exactly one child object; with none, GetChild throws.
-    /// </summary>
     public void Trash()
     {
-        Destroy(player.transform.GetChild(0).gameObject);
+        if (player.transform.childCount > 0)
+        {
+            Destroy(player.transform.GetChild(0).gameObject);
+        }
         playerHasSomething = false;
         this.hasRum = false;
         this.hasSyrup = false;
@@ -169,7 +170,10 @@ public class Manager : MonoBehaviour
 
     public void ResetPlayer()
     {
-        Destroy(player.transform.GetChild(0).gameObject);
+        if (player.transform.childCount > 0)
+        {
+            Destroy(player.transform.GetChild(0).gameObject);
+        }
         playerHasSomething = false;
         this.hasRum = false;
         this.hasSyrup = false;
@@ -225,10 +229,9 @@ public class Manager : MonoBehaviour
         {
             Destroy(player.transform.GetChild(0).gameObject);
 
-            // Counts mixer items found in the recipe; duplicates count again, so rum, rum, lime
-            // also scores 3 and passes.
+            // Counts the different mixer items found in the recipe, so rum, rum, lime scores 2.
             int cubalibreMatch = 0;
-            foreach (string i in inMixer)
+            foreach (string i in inMixer.Distinct())
             {
                 foreach (string j in cubalibreIngredients)
                 {
@@ -249,6 +252,7 @@ public class Manager : MonoBehaviour
             // Clearing here keeps the cocktail-glass branch below from also firing on the same
             // contents.
             inMixer.Clear();
+            this.hasEmptyTallGlass = false;
 
             Instantiate(this.tallGlassFilled, player.transform);
         }
@@ -258,7 +262,7 @@ public class Manager : MonoBehaviour
             Destroy(player.transform.GetChild(0).gameObject);
 
             int daiquiriMatch = 0;
-            foreach (string i in inMixer)
+            foreach (string i in inMixer.Distinct())
             {
                 foreach (string j in daiquiriIngredients)
                 {

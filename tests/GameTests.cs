@@ -79,7 +79,7 @@ public class GameTests
         SpriteRenderer bar = Seated(1).patienceBar.GetComponent<SpriteRenderer>();
         Assert.Equal(Color.green, bar.color);
         Wait(11f);
-        Assert.Equal(new Color(255, 233, 0), bar.color);
+        Assert.Equal(new Color(1f, 233f / 255f, 0f), bar.color);
         Assert.True(bar.transform.localScale.x < 0.12f);
         Wait(10f);
         Assert.Equal(Color.red, bar.color);
