@@ -56,7 +56,7 @@ public class Manager : MonoBehaviour
 
     public UnityEngine.UI.Text win;
 
-    bool gameLost;
+    bool gameEnded;
 
     public bool gamePaused;
 
@@ -287,12 +287,12 @@ public class Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Timer calls this every frame once time runs out; gameLost makes the end screen run only
+    /// Timer calls this every frame once time runs out; gameEnded makes the end screen run only
     /// once.
     /// </summary>
     public void GameOver()
     {
-        if(this.gameLost == false)
+        if(this.gameEnded == false)
         {
             GetComponent<UIscore>().FinalScore();
 
@@ -315,7 +315,7 @@ public class Manager : MonoBehaviour
             GameObject.Find("AI Spawner").SetActive(false);
             GameObject.Find("InGame").SetActive(false);
             endScreen.SetActive(true);
-            this.gameLost = true;
+            this.gameEnded = true;
         }
            
     }
