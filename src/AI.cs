@@ -10,8 +10,7 @@ using Random = UnityEngine.Random;
 public class AI : MonoBehaviour
 {
     /// <summary>
-    /// Length must match the Random.Range upper bound in Awake and the order of drinkImages, since
-    /// drinksIndex indexes both.
+    /// Order must match drinkImages, since drinksIndex indexes both.
     /// </summary>
     string[] drinks = { "cubalibre" , "daiquiri"};
     public int drinksIndex;
@@ -39,8 +38,8 @@ public class AI : MonoBehaviour
 
     void Awake()
     {
-        // Integer Range excludes the maximum, so this yields 0 or 1.
-        drinksIndex = Random.Range(0, 2); 
+        // Integer Range excludes the maximum, so this yields an index into drinks.
+        drinksIndex = Random.Range(0, drinks.Length); 
         this.order = drinks[drinksIndex];
 
         GM = GameObject.Find("GM");
